@@ -64,9 +64,10 @@ public class CollisionTrigger : MonoBehaviour
         {
             Instantiate(OnCollect, transform.position, Quaternion.identity);
             guimanager.instance.OneShotAudioSource.PlayOneShot(clip);
+            FindObjectOfType<LevelManager>().orbsCollected += 1;
             Destroy(gameObject);
         }
-        else if (hit.tag == "shuriken" && destroytype == DestroyType.orbspawner || hit.tag == "Player" && hit.GetComponentInParent<PlayerMove>().isdash)
+        else if (destroytype == DestroyType.orbspawner && (hit.tag == "shuriken" || hit.tag == "Player" && hit.GetComponentInParent<PlayerMove>().isdash))
         {
             int randomno = Random.Range(0, 100);
             // Even 50/50 split between dropping an orb and a bomb.
