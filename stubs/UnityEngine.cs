@@ -160,7 +160,7 @@ namespace UnityEngine
         }
 
         public Transform transform => (Transform)components[0];
-        internal bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         /// <summary>
         /// Activating runs OnEnable of the enabled scripts here and in the children that become
