@@ -35,6 +35,7 @@ public class Scene
         menu = Panel("Menu", canvas, EnableDisable.panel.menu);
         gameover = Panel("GameOver", canvas, EnableDisable.panel.gameover);
         gameover.rewardedvideoButton = Obj("RewardedVideo", gameover.gameObject);
+        gameover.rewardedvideoButton.SetActive(false);
         complete = Panel("Complete", canvas, EnableDisable.panel.completepanel);
         GameObject world = Obj("World", complete.gameObject);
         complete.hours = Child<Text>("Hours", world);
