@@ -68,9 +68,10 @@ public class Scene
         orb.OnCollect = effect;
         orb.clip = chime;
         spawner = Trigger("OrbSpawner", levelroot, CollisionTrigger.DestroyType.orbspawner, 5);
-        spawner.orb = Trigger("Orb", null, CollisionTrigger.DestroyType.orb, 0).gameObject;
-        spawner.orb.GetComponent<CollisionTrigger>().OnCollect = effect;
-        spawner.orb.GetComponent<CollisionTrigger>().clip = chime;
+        CollisionTrigger drop = Trigger("Orb", null, CollisionTrigger.DestroyType.orb, 0);
+        drop.OnCollect = effect;
+        drop.clip = chime;
+        spawner.orb = drop.gameObject;
         spawner.bomb = Obj("Bomb", null);
         spawner.gameObject.AddComponent<Animator>();
         wavestop = Trigger("WaveStop", levelroot, CollisionTrigger.DestroyType.wavestop, 8);
