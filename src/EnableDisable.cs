@@ -34,7 +34,8 @@ public class EnableDisable : MonoBehaviour
     {
         if (settime)
         {
-            settimer();
+            settime = settimer();
+            rewardedvideoButton.GetComponent<Button>().interactable = !settime && Heyzap.HZIncentivizedAd.IsAvailable();
         }
         else if (hours && panels != panel.completepanel)
         {

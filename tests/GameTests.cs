@@ -317,6 +317,10 @@ public class GameTests
         Run(1);
         Assert.Equal((!running, running), (reward.interactable, timer.activeInHierarchy));
         Assert.Equal(running ? "01" : "", shop.hours.text);
+        // The countdown reaches zero while the shop stays open: the button unlocks, the timer hides.
+        PlayerPrefs.SetString("dailyorbs", System.DateTime.Now.ToString());
+        Run(2);
+        Assert.Equal((true, false), (reward.interactable, timer.activeInHierarchy));
     }
 
     [Theory]
