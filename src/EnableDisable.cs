@@ -35,7 +35,10 @@ public class EnableDisable : MonoBehaviour
         if (settime)
         {
             settime = settimer();
-            rewardedvideoButton.GetComponent<Button>().interactable = !settime && Heyzap.HZIncentivizedAd.IsAvailable();
+            if (!settime)
+            {
+                rewardedvideoButton.GetComponent<Button>().interactable = Heyzap.HZIncentivizedAd.IsAvailable();
+            }
         }
         else if (hours && panels != panel.completepanel)
         {
