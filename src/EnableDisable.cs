@@ -84,16 +84,15 @@ public class EnableDisable : MonoBehaviour
                     guimanager.instance.soundbuttons.menusound.UnPause();
                     break;
                 case panel.gameover:
-                    rewardedvideoButton.SetActive(Heyzap.HZIncentivizedAd.IsAvailable() ? true : false);
+                    rewardedvideoButton.SetActive(Heyzap.HZIncentivizedAd.IsAvailable());
                     break;
                 case panel.shop:
 
-                    bool temp_bool = Heyzap.HZIncentivizedAd.IsAvailable();
                     // While the daily timer is still running, the reward button stays locked even
                     // if a video is ready.
                     if (!settimer())
                     {
-                        rewardedvideoButton.GetComponent<Button>().interactable = temp_bool ? true : false;
+                        rewardedvideoButton.GetComponent<Button>().interactable = Heyzap.HZIncentivizedAd.IsAvailable();
                         settime = false;
                     }
                     else
