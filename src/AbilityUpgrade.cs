@@ -46,12 +46,12 @@ public class AbilityUpgrade : MonoBehaviour
                 break;
             case AbilityType.Invisibility:
                 currUpgradeNo = PlayerPrefs.GetInt("invicurrUpgradeNo");
-                animationtexts.Abilitycooldown.text = (texts.Abilitycooldown.text = PlayerPrefs.GetFloat("invicooldown").ToString());
+                animationtexts.Abilitycooldown.text = texts.Abilitycooldown.text = PlayerPrefs.GetFloat("invicooldown").ToString();
                 animationtexts.Abilityduration.text = texts.Abilityduration.text = PlayerPrefs.GetFloat("inviduration").ToString();
                 break;
             case AbilityType.shield:
                 currUpgradeNo = PlayerPrefs.GetInt("shieldcurrUpgradeNo");
-                animationtexts.Abilitycooldown.text = (texts.Abilitycooldown.text = PlayerPrefs.GetFloat("shieldcooldown").ToString());
+                animationtexts.Abilitycooldown.text = texts.Abilitycooldown.text = PlayerPrefs.GetFloat("shieldcooldown").ToString();
                 animationtexts.Abilityduration.text = texts.Abilityduration.text = PlayerPrefs.GetFloat("shieldduration").ToString();
                 break;
 

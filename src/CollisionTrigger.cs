@@ -46,7 +46,7 @@ public class CollisionTrigger : MonoBehaviour
     {
         // After the hut breaks, every child sprite fades toward white. The check is on this
         // object's own renderer only.
-        if ((gowhite && GetComponent<SpriteRenderer>().color != Color.white))
+        if (gowhite && GetComponent<SpriteRenderer>().color != Color.white)
         {
 
             hutsprites = GetComponentsInChildren<SpriteRenderer>();

@@ -172,7 +172,7 @@ public class EnableDisable : MonoBehaviour
                 player.Death(false);//death by spear hit
             }
         }
-        else if ((hit.gameObject.layer == LayerMask.NameToLayer("Ground")))
+        else if (hit.gameObject.layer == LayerMask.NameToLayer("Ground"))
         {
             keepmoving = false;
             GetComponent<Collider2D>().enabled = false;
